@@ -1854,7 +1854,7 @@ public class PlayerItems : MonoBehaviour
 		CheckActive();
 		CurrentWeapon = StickHeldUpgraded;
 		animator.SetBool("stickHeld", true);
-		StickHeld.SetActive(true);
+		StickHeldUpgraded.SetActive(true);
 		CheckStickUpgradeStats();
 	}
 

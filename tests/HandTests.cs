@@ -128,6 +128,16 @@ public class HandTests : PlayerScene
 		Assert.Equal(new[] { 0, 0, 0, 0, 0 }, new[] { "Sticks", "Rocks", "Cloth", "Teeth", "Feathers" }.Select(Count));
 	}
 
+	[Fact]
+	public void TheUpgradedStickIsShownAndGoesBackAsItself()
+	{
+		Run("send GotStickUpgraded");
+		Assert.True(Shown("StickHeldUpgraded"));
+		Run("send EquipRock");
+		Assert.True(Shown("Inv_StickUpgradedModel"));
+		Assert.Equal(0, PlayerInventory.Sticks);
+	}
+
 	[Theory]
 	[InlineData("Stick", true)]
 	[InlineData("Rock", true)]
