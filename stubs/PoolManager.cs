@@ -30,8 +30,7 @@ namespace PathologicalGames
 
 	public class SpawnPool
 	{
-		readonly List<Transform> prefabs = new List<Transform>();
-		readonly List<Transform> instances = new List<Transform>();
+		readonly Dictionary<Transform, Transform> prefabOf = new Dictionary<Transform, Transform>();
 		readonly List<Transform> despawned = new List<Transform>();
 
 		public Transform Spawn(GameObject prefab, Vector3 pos, Quaternion rot)
@@ -45,12 +44,11 @@ namespace PathologicalGames
 		public Transform Spawn(Transform prefab, Vector3 pos, Quaternion rot)
 		{
 			despawned.RemoveAll(t => t == null);
-			Transform instance = despawned.Find(t => prefabs[instances.IndexOf(t)] == prefab);
+			Transform instance = despawned.Find(t => prefabOf[t] == prefab);
 			if(instance == null)
 			{
 				instance = ((GameObject)UnityEngine.Object.Instantiate(prefab.gameObject, pos, rot)).transform;
-				prefabs.Add(prefab);
-				instances.Add(instance);
+				prefabOf[instance] = prefab;
 			}
 			else
 			{
