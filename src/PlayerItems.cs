@@ -157,7 +157,7 @@ public class PlayerItems : MonoBehaviour
 	private GameObject CurrentLight;
 	private GameObject CurrentWeapon;
 	private bool CanShowLighter;
-	private bool ShouldShowLighter;
+	private bool ShouldShowLighter = true;
 	private bool ShouldShowLighterCave;
 	/// <summary>
 	/// Number of logs carried, expected to stay between 0 and 2 to match LogHeld1 and LogHeld2;

@@ -153,6 +153,19 @@ public class WorldTests : PlayerScene
 	}
 
 	[Fact]
+	public void AtNightTheLighterHintShowsOnceAfterAMinute()
+	{
+		Run("set Clock.Dark true", "wait 59");
+		Assert.False(Shown("TutLighter"));
+		Run("wait 2");
+		Assert.True(Shown("TutLighter"));
+		Run("down Lighter");
+		Assert.False(Shown("TutLighter"));
+		Run("down Lighter", "wait 5");
+		Assert.False(Shown("LighterHeld") || Shown("TutLighter"));
+	}
+
+	[Fact]
 	public void SittingOnABenchFromBehindThenStandingUp()
 	{
 		SimpleMouseRotator body = Example.Player.GetComponent<SimpleMouseRotator>();
