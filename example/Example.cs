@@ -209,5 +209,7 @@ public static class Example
 		Console.WriteLine("animator: " + string.Join(", ", Player.GetComponentInChildren<Animator>().bools.Where(b => b.Value).Select(b => b.Key)));
 		Console.WriteLine("counts: " + string.Join(", ", typeof(PlayerInventory).GetFields().Concat(typeof(PlayerItems).GetFields()).Where(f => f.IsStatic && f.FieldType == typeof(int) && (int)f.GetValue(null) != 0).Select(f => f.Name + " " + f.GetValue(null))));
 		Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "stamina {0}, battery {1}, flare light range {2}, torch light intensity {3}, time scale {4}", Player.GetComponent<PlayerStats>().Stamina, items.BatteryCharge, items.FlareLight.range, items.PlasticTorchLight.intensity, Time.timeScale));
+		Vector3 position = Player.transform.position;
+		Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "position {0} {1} {2}, seated {3}, can jump {4}", position.x, position.y, position.z, Player.GetComponentInChildren<PlayMakerFSM>().FsmVariables.GetFsmBool("seatedBool").Value, Player.GetComponent<FirstPersonCharacter>().canJump));
 	}
 }
