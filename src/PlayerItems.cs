@@ -387,79 +387,80 @@ public class PlayerItems : MonoBehaviour
 				TurnOffLastLight();
 			}
 
-			// Every matching held item is dropped. LogHeld2 is checked before LogHeld1 so one
-			// press drops both logs, with the second slot emptied first.
+			// Only the first held item is dropped, so a weapon that its drop brings back stays in
+			// hand. LogHeld2 is checked before LogHeld1 so one press drops both logs, with the
+			// second slot emptied first.
 			if(Input.GetButtonDown("Drop"))
 			{
 				if(RabbitBodyHeld.activeSelf)
 				{
 					DropRabbit();
 				}
-				if(LizardBodyHeld.activeSelf)
+				else if(LizardBodyHeld.activeSelf)
 				{
 					DropLizard();
 				}
-				if(FishHeld.activeSelf)
+				else if(FishHeld.activeSelf)
 				{
 					DropFish();
 				}
-				if(StickHeld.activeSelf)
+				else if(StickHeld.activeSelf)
 				{
 					DropStick();
 				}
-				if(HeadHeld.activeSelf)
+				else if(HeadHeld.activeSelf)
 				{
 					DropHead();
 				}
-				if(ArmHeld.activeSelf)
+				else if(ArmHeld.activeSelf)
 				{
 					DropArm();
 				}
-				if(LegHeld.activeSelf)
+				else if(LegHeld.activeSelf)
 				{
 					DropLeg();
 				}
-				if(FireStickHeld.activeSelf)
+				else if(FireStickHeld.activeSelf)
 				{
 					DropFireStick();
 				}
-				if(ClubHeld.activeSelf)
+				else if(ClubHeld.activeSelf)
 				{
 					DropClub();
 				}
-				if(AxeHeld.activeSelf)
+				else if(AxeHeld.activeSelf)
 				{
 					DropAxe();
 				}
-				if(AxeRustyHeld.activeSelf)
+				else if(AxeRustyHeld.activeSelf)
 				{
 					DropAxeRusty();
 				}
-				if(AxeCraftedHeld.activeSelf)
+				else if(AxeCraftedHeld.activeSelf)
 				{
 					DropAxeCrafted();
 				}
-				if(RockHeld.activeSelf)
+				else if(RockHeld.activeSelf)
 				{
 					DropRock();
 				}
-				if(SpearHeld.activeSelf)
+				else if(SpearHeld.activeSelf)
 				{
 					DropSpear();
 				}
-				if(FlareGunHeld.activeSelf)
+				else if(FlareGunHeld.activeSelf)
 				{
 					DropFlareGun();
 				}
-				if(MolotovHeld.activeSelf)
+				else if(MolotovHeld.activeSelf)
 				{
 					DropMolotov();
 				}
-				if(TennisBallHeld.activeSelf)
+				else if(TennisBallHeld.activeSelf)
 				{
 					DropTennisBall();
 				}
-				if(BowHeld.activeSelf)
+				else if(BowHeld.activeSelf)
 				{
 					DropBow();
 				}
@@ -981,6 +982,7 @@ public class PlayerItems : MonoBehaviour
 	{
 		animator.SetBool("flareHeld",false);
 		FlareFade = false;
+		CurrentWeapon = EmptyWeapon;
 		GameObject newFlare = Instantiate(FlareDead,FlareHeld.transform.position,FlareHeld.transform.rotation) as GameObject;
 		FlareHeld.SetActive(false);
 	}
@@ -991,7 +993,11 @@ public class PlayerItems : MonoBehaviour
 	/// </summary>
 	void ThrowFlare()
 	{
-		Invoke("RealFlareThrow",0.38f);
+		if(!Throwing)
+		{
+			Throwing = true;
+			Invoke("RealFlareThrow",0.38f);
+		}
 	}
 
 	/// <summary>
@@ -1009,6 +1015,8 @@ public class PlayerItems : MonoBehaviour
 		animator.SetBool("flareHeld",false);
 		FlareLight.range = 0f;
 		FlareFade = false;
+		CancelInvoke("FlareDrain");
+		Throwing = false;
 	}
 
 	/// <summary>
@@ -1242,6 +1250,10 @@ public class PlayerItems : MonoBehaviour
 		GameObject newLog = Instantiate(Log,LogHeld2.transform.position,LogHeld2.transform.rotation) as GameObject;
 		LogHeld2.SetActive(false);
 		Logs--;
+		if(Logs == 0)
+		{
+			animator.SetBool("logHeld", false);
+		}
 	}
 
 	public void DropRock()
@@ -1557,7 +1569,11 @@ public class PlayerItems : MonoBehaviour
 
 	void ThrowSmallRock()
 	{
-		Invoke("RealThrowSmallRock",0.38f);
+		if(!Throwing)
+		{
+			Throwing = true;
+			Invoke("RealThrowSmallRock",0.38f);
+		}
 	}
 
 	void RealThrowSmallRock()
@@ -1569,18 +1585,27 @@ public class PlayerItems : MonoBehaviour
 		SmallRockHeld.SetActive(false);
 		animator.SetBool("ballHeld", false);
 		Invoke("CheckOldWeapon",2f);
+		Throwing = false;
 	}
 
 	void ThrowMolotov()
 	{
-		Invoke("RealThrowMolotov",0.5f);
-		pm.SendEvent("molotovAttack");
+		if(!Throwing)
+		{
+			Throwing = true;
+			Invoke("RealThrowMolotov",0.5f);
+			pm.SendEvent("molotovAttack");
+		}
 	}
 
 	void ThrowBombTimed()
 	{
-		Invoke("RealThrowBombTimed",0.5f);
-		pm.SendEvent("molotovAttack");
+		if(!Throwing)
+		{
+			Throwing = true;
+			Invoke("RealThrowBombTimed",0.5f);
+			pm.SendEvent("molotovAttack");
+		}
 	}
 
 	void RealThrowBombTimed()
@@ -1594,12 +1619,17 @@ public class PlayerItems : MonoBehaviour
 		Physics.IgnoreCollision(transform.root.collider, newMolotov.collider);
 		animator.SetBool("molotovHeld",false);
 		CurrentWeapon = EmptyWeapon;
+		Throwing = false;
 	}
 
 	void ThrowBombSticky()
 	{
-		Invoke("RealThrowBombSticky",0.5f);
-		pm.SendEvent("molotovAttack");
+		if(!Throwing)
+		{
+			Throwing = true;
+			Invoke("RealThrowBombSticky",0.5f);
+			pm.SendEvent("molotovAttack");
+		}
 	}
 	
 	void RealThrowBombSticky()
@@ -1612,6 +1642,7 @@ public class PlayerItems : MonoBehaviour
 		Physics.IgnoreCollision(transform.root.collider, newMolotov.collider);
 		animator.SetBool("molotovHeld",false);
 		CurrentWeapon = EmptyWeapon;
+		Throwing = false;
 	}
 
 	void RealThrowMolotov()
@@ -1628,6 +1659,7 @@ public class PlayerItems : MonoBehaviour
 		{
 			Inv.TookMolotov();
 		}
+		Throwing = false;
 	}
 
 	void ChargeTorch()
@@ -1814,9 +1846,9 @@ public class PlayerItems : MonoBehaviour
 			AxeTutShown = true;
 		}
 		Sfx.PlayWhoosh();
-		CurrentWeapon = AxePlaneHeld;
 		Inv.AddPlaneAxe();
 		CheckActive();
+		CurrentWeapon = AxePlaneHeld;
 		AxePlaneHeld.SetActiveRecursively(true);
 		animator.SetBool("axeHeld", true);
 		animator.SetBool("stickHeld", true);
@@ -1950,9 +1982,9 @@ public class PlayerItems : MonoBehaviour
 			Tuts.ShowAxeTut();
 			AxeTutShown = true;
 		}
-		CurrentWeapon = AxeHeld;
 		Inv.AddAxeInv();
 		CheckActive();
+		CurrentWeapon = AxeHeld;
 		AxeHeld.SetActiveRecursively(true);
 		animator.SetBool("axeHeld", true);
 		animator.SetBool("stickHeld", true);
@@ -1965,9 +1997,9 @@ public class PlayerItems : MonoBehaviour
 			Tuts.ShowAxeTut();
 			AxeTutShown = true;
 		}
-		CurrentWeapon = AxeRustyHeld;
 		Inv.AddAxeRustyInv();
 		CheckActive();
+		CurrentWeapon = AxeRustyHeld;
 		AxeRustyHeld.SetActiveRecursively(true);
 		animator.SetBool("axeHeld", true);
 		animator.SetBool("stickHeld", true);
@@ -1975,8 +2007,8 @@ public class PlayerItems : MonoBehaviour
 	
 	public void GotAxeCrafted()
 	{
-		CurrentWeapon = AxeCraftedHeld;
 		CheckActive();
+		CurrentWeapon = AxeCraftedHeld;
 		AxeCraftedHeld.SetActiveRecursively(true);
 		animator.SetBool("axeHeld", true);
 		animator.SetBool("stickHeld", true);
@@ -2144,10 +2176,10 @@ public class PlayerItems : MonoBehaviour
 
 	public void GotFlareGun()
 	{
-		CurrentWeapon = FlareGunHeld;
 		Inv.AddFlareGun() ;
 		Sfx.PlayWhoosh();
 		CheckActive();
+		CurrentWeapon = FlareGunHeld;
 		Flares += 5;
 		FlareGunHeld.SetActive(true);
 		animator.SetBool("flaregunHeld",true);

@@ -45,6 +45,8 @@ public class HandTests : PlayerScene
 		Assert.NotNull(Spawned("Axe"));
 		Assert.False(Shown("StickHeld") || Shown("RockHeld") || Shown("BowHeld") || Shown("AxeHeld") || PlayerItems.HasStick || PlayerItems.HasRock);
 		Assert.False(Shown("Inv_BowModel") || Shown("Inv_AxeModel"));
+		Run("send GotAxe", "send EquipStick", "down Drop");
+		Assert.True(Shown("AxeHeld") && Shown("Inv_AxeModel"));
 	}
 
 	[Fact]

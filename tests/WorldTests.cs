@@ -13,6 +13,8 @@ public class WorldTests : PlayerScene
 		Run("wait 10");
 		Assert.False(Shown("FlareHeld"));
 		Assert.NotNull(Spawned("FlareDead"));
+		Run("send GotStick");
+		Assert.True(Shown("StickHeld"));
 	}
 
 	[Fact]
@@ -89,6 +91,9 @@ public class WorldTests : PlayerScene
 		Assert.Equal(0, PlayerItems.Logs);
 		Assert.False(Shown("LogHeld1") || On("logHeld"));
 		Assert.Equal(3, Copies("Log"));
+		Run("send GotLog", "send GotLog", "send EquipStick");
+		Assert.Equal(0, PlayerItems.Logs);
+		Assert.False(On("logHeld"));
 	}
 
 	[Fact]
