@@ -70,7 +70,7 @@ public class LOD : MonoBehaviour {
 			   PathologicalGames.PoolManager.Pools["Nature"].Despawn(LodCurrent);
 			   LodCurrent = null;
 		   }
-		LodCurrent = PathologicalGames.PoolManager.Pools["Nature"].Spawn(LodCurrent = Mid, transform.position, transform.rotation);
+		LodCurrent = PathologicalGames.PoolManager.Pools["Nature"].Spawn(Mid, transform.position, transform.rotation);
 
 	   }
 	   if (distance > 65 * TheForestAtmosphere.LODMult && distance < 100 * TheForestAtmosphere.LODMult && Lod2 == false)
@@ -86,7 +86,7 @@ public class LOD : MonoBehaviour {
 			   LodCurrent = null;
 		   }
 
-		   LodCurrent = PathologicalGames.PoolManager.Pools["Nature"].Spawn(LodCurrent = Low, transform.position, transform.rotation);
+		   LodCurrent = PathologicalGames.PoolManager.Pools["Nature"].Spawn(Low, transform.position, transform.rotation);
 
 	   }
 	   // Exists is cleared so that this release does not trigger the removal check.

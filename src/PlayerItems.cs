@@ -953,7 +953,7 @@ public class PlayerItems : MonoBehaviour
 		MolotovHeld.SetActive(false);
 		animator.SetBool("molotovHeld",false);
 		CurrentWeapon = EmptyWeapon;
-		GameObject newMolotov = PoolManager.Pools["PickUps"].Spawn(Molotov,MolotovHeld.transform.position,MolotovHeld.transform.rotation).gameObject;
+		PoolManager.Pools["PickUps"].Spawn(Molotov,MolotovHeld.transform.position,MolotovHeld.transform.rotation);
 	}
 
 	/// <summary>
@@ -983,7 +983,7 @@ public class PlayerItems : MonoBehaviour
 		animator.SetBool("flareHeld",false);
 		FlareFade = false;
 		CurrentWeapon = EmptyWeapon;
-		GameObject newFlare = Instantiate(FlareDead,FlareHeld.transform.position,FlareHeld.transform.rotation) as GameObject;
+		Instantiate(FlareDead,FlareHeld.transform.position,FlareHeld.transform.rotation);
 		FlareHeld.SetActive(false);
 	}
 
@@ -1084,7 +1084,7 @@ public class PlayerItems : MonoBehaviour
 
 	public void DropHead()
 	{
-		GameObject newHead = Instantiate(Head,HeadHeld.transform.position,HeadHeld.transform.rotation) as GameObject;
+		Instantiate(Head,HeadHeld.transform.position,HeadHeld.transform.rotation);
 		HeadHeld.SetActive(false);
 		animator.SetBool("rockHeld", false);
 		HasHead = false;
@@ -1094,7 +1094,7 @@ public class PlayerItems : MonoBehaviour
 
 	public void DropArm()
 	{
-		GameObject newArm = Instantiate(Arm,ArmHeld.transform.position,ArmHeld.transform.rotation) as GameObject;
+		Instantiate(Arm,ArmHeld.transform.position,ArmHeld.transform.rotation);
 		ArmHeld.SetActive(false);
 		animator.SetBool("stickHeld", false);
 		HasArm = false;
@@ -1104,7 +1104,7 @@ public class PlayerItems : MonoBehaviour
 
 	public void DropLeg()
 	{
-		GameObject newLeg = Instantiate(Leg,LegHeld.transform.position,LegHeld.transform.rotation) as GameObject;
+		Instantiate(Leg,LegHeld.transform.position,LegHeld.transform.rotation);
 		LegHeld.SetActive(false);
 		animator.SetBool("stickHeld", false);
 		HasLeg = false;
@@ -1128,7 +1128,7 @@ public class PlayerItems : MonoBehaviour
 
 	public void DropSpear()
 	{
-		GameObject newSpear = Instantiate(Spear,SpearHeld.transform.position,SpearHeld.transform.rotation) as GameObject;
+		Instantiate(Spear,SpearHeld.transform.position,SpearHeld.transform.rotation);
 		SpearHeld.SetActive(false);
 		animator.SetBool("spearHeld", false);
 		CurrentWeapon = EmptyWeapon;
@@ -1137,7 +1137,7 @@ public class PlayerItems : MonoBehaviour
 
 	public void DropBow()
 	{
-		GameObject newBow = Instantiate(Bow,BowHeld.transform.position,BowHeld.transform.rotation) as GameObject;
+		Instantiate(Bow,BowHeld.transform.position,BowHeld.transform.rotation);
 		BowHeld.SetActive(false);
 		animator.SetBool("bowHeld", false);
 		CurrentWeapon = EmptyWeapon;
@@ -1147,7 +1147,7 @@ public class PlayerItems : MonoBehaviour
 	
 	void DropClub()
 	{
-		GameObject newClub = Instantiate(Club,ClubHeld.transform.position,ClubHeld.transform.rotation) as GameObject;
+		Instantiate(Club,ClubHeld.transform.position,ClubHeld.transform.rotation);
 		ClubHeld.SetActive(false);
 		animator.SetBool("stickHeld", false);
 		CurrentWeapon = EmptyWeapon;
@@ -1157,7 +1157,7 @@ public class PlayerItems : MonoBehaviour
 	public void DropAxe()
 	{
 		Inv.TookAxeInv();
-		GameObject newAxe = Instantiate(Axe,AxeHeld.transform.position,AxeHeld.transform.rotation) as GameObject;
+		Instantiate(Axe,AxeHeld.transform.position,AxeHeld.transform.rotation);
 		AxeHeld.SetActive(false);
 		animator.SetBool("axeHeld", false);
 		animator.SetBool("stickHeld", false);
@@ -1168,7 +1168,7 @@ public class PlayerItems : MonoBehaviour
 	public void DropAxeRusty()
 	{
 		Inv.TookAxeRustyInv();
-		GameObject newAxe = Instantiate(AxeRusty,AxeRustyHeld.transform.position,AxeRustyHeld.transform.rotation) as GameObject;
+		Instantiate(AxeRusty,AxeRustyHeld.transform.position,AxeRustyHeld.transform.rotation);
 		AxeRustyHeld.SetActive(false);
 		animator.SetBool("axeHeld", false);
 		animator.SetBool("stickHeld", false);
@@ -1178,7 +1178,7 @@ public class PlayerItems : MonoBehaviour
 	
 	public void DropAxeCrafted()
 	{
-		GameObject newAxe = Instantiate(AxeCrafted,AxeCraftedHeld.transform.position,AxeCraftedHeld.transform.rotation) as GameObject;
+		Instantiate(AxeCrafted,AxeCraftedHeld.transform.position,AxeCraftedHeld.transform.rotation);
 		AxeCraftedHeld.SetActive(false);
 		animator.SetBool("axeHeld", false);
 		animator.SetBool("stickHeld", false);
@@ -1234,7 +1234,7 @@ public class PlayerItems : MonoBehaviour
 	/// </summary>
 	void DropLog1()
 	{
-		GameObject newLog = Instantiate(Log,LogHeld1.transform.position,LogHeld1.transform.rotation) as GameObject;
+		Instantiate(Log,LogHeld1.transform.position,LogHeld1.transform.rotation);
 		LogHeld1.SetActive(false);
 		HasLog = false;
 		CheckOldWeapon();
@@ -1247,7 +1247,7 @@ public class PlayerItems : MonoBehaviour
 	
 	void DropLog2()
 	{
-		GameObject newLog = Instantiate(Log,LogHeld2.transform.position,LogHeld2.transform.rotation) as GameObject;
+		Instantiate(Log,LogHeld2.transform.position,LogHeld2.transform.rotation);
 		LogHeld2.SetActive(false);
 		Logs--;
 		if(Logs == 0)
@@ -1268,7 +1268,7 @@ public class PlayerItems : MonoBehaviour
 
 	void DropFireStick()
 	{
-		GameObject newFireStick = Instantiate(FireStick,FireStickHeld.transform.position,FireStickHeld.transform.rotation) as GameObject;
+		Instantiate(FireStick,FireStickHeld.transform.position,FireStickHeld.transform.rotation);
 		FireStickHeld.SetActive(false);
 		animator.SetBool("stickHeld",false);
 		CancelInvoke("DrainTorchFuel");
@@ -1279,7 +1279,7 @@ public class PlayerItems : MonoBehaviour
 	public void DropFlareGun()
 	{
 		Inv.DroppedHeldFlareGun();
-		GameObject newFlareGun = Instantiate(FlareGun,FlareGunHeld.transform.position,FlareGunHeld.transform.rotation) as GameObject;
+		Instantiate(FlareGun,FlareGunHeld.transform.position,FlareGunHeld.transform.rotation);
 		FlareGunHeld.SetActive(false);
 		animator.SetBool("flaregunHeld", false);
 		CurrentWeapon = EmptyWeapon;
@@ -1515,7 +1515,7 @@ public class PlayerItems : MonoBehaviour
 		CurrentWeapon = EmptyWeapon;
 		SmallRockHeld.SetActive(false);
 		animator.SetBool("ballHeld", false);
-		GameObject newSmallRock = Instantiate(SmallRock, SmallRockHeld.transform.position, SmallRockHeld.transform.rotation) as GameObject;
+		Instantiate(SmallRock, SmallRockHeld.transform.position, SmallRockHeld.transform.rotation);
 	}
 
 	void DropTennisBall()
@@ -1523,7 +1523,7 @@ public class PlayerItems : MonoBehaviour
 		CurrentWeapon = EmptyWeapon;
 		TennisBallHeld.SetActive(false);
 		animator.SetBool("ballHeld", false);
-		GameObject newTennisBall = Instantiate(TennisBall, TennisBallHeld.transform.position, TennisBallHeld.transform.rotation) as GameObject;
+		Instantiate(TennisBall, TennisBallHeld.transform.position, TennisBallHeld.transform.rotation);
 	}
 	
 	/// <summary>
@@ -2303,7 +2303,7 @@ public class PlayerItems : MonoBehaviour
 		}
 		else
 		{
-			GameObject newLog = Instantiate(Log,LogHeld2.transform.position,LogHeld2.transform.rotation) as GameObject;
+			Instantiate(Log,LogHeld2.transform.position,LogHeld2.transform.rotation);
 			Logs--;
 		}
 		Inv.ShowLogLogs();
@@ -2486,7 +2486,7 @@ public class PlayerItems : MonoBehaviour
 	
 	void DropRabbit()
 	{
-		GameObject newRabbit = Instantiate(RabbitSpawn,RabbitBodyHeld.transform.position,RabbitBodyHeld.transform.rotation) as GameObject;
+		Instantiate(RabbitSpawn,RabbitBodyHeld.transform.position,RabbitBodyHeld.transform.rotation);
 		RabbitBodyHeld.SetActive(false);
 		HasRabbitBody = false;
 		animator.SetBool("genericWideHeld",false);
@@ -2496,7 +2496,7 @@ public class PlayerItems : MonoBehaviour
 
 	void DropLizard()
 	{
-		GameObject newLizard = Instantiate(LizardSpawn,LizardBodyHeld.transform.position,LizardBodyHeld.transform.rotation) as GameObject;
+		Instantiate(LizardSpawn,LizardBodyHeld.transform.position,LizardBodyHeld.transform.rotation);
 		LizardBodyHeld.SetActive(false);
 		animator.SetBool("genericWideHeld",false);
 		HasLizardBody = false;
@@ -2506,7 +2506,7 @@ public class PlayerItems : MonoBehaviour
 
 	void DropFish()
 	{
-		GameObject newFish = Instantiate(FishSpawn,FishHeld.transform.position,FishHeld.transform.rotation) as GameObject;
+		Instantiate(FishSpawn,FishHeld.transform.position,FishHeld.transform.rotation);
 		FishHeld.SetActive(false);
 		animator.SetBool("genericHeld",false);
 		HasFish = false;
@@ -2597,7 +2597,6 @@ public class PlayerItems : MonoBehaviour
 		{
 			onBench = true;
 			pm.FsmVariables.GetFsmGameObject("seatedGo").Value = trn.gameObject;
-			Vector3 newloc = new Vector3(trn.position.x, trn.position.y, trn.position.z);
 			pm.FsmVariables.GetFsmFloat("seatOffsetY").Value = trn.position.y;
 			fsmSittingBool.Value = true;
 			Vector3 localPos = trn.InverseTransformPoint(transform.position);
