@@ -1610,13 +1610,13 @@ public class PlayerItems : MonoBehaviour
 
 	void RealThrowBombTimed()
 	{
-		GameObject newMolotov = Instantiate(BombTimed,BombTimedHeld.transform.position,BombTimedHeld.transform.rotation) as GameObject;
+		GameObject newBomb = Instantiate(BombTimed,BombTimedHeld.transform.position,BombTimedHeld.transform.rotation) as GameObject;
 		BombTimedHeld.SetActive(false);
-		newMolotov.rigidbody.AddForce(2500 * Camera.mainCamera.transform.forward);
-		newMolotov.rigidbody.AddTorque(800 * transform.forward);
+		newBomb.rigidbody.AddForce(2500 * Camera.mainCamera.transform.forward);
+		newBomb.rigidbody.AddTorque(800 * transform.forward);
 		
 		// Keeps the thrown object from hitting the player's own collider as it spawns.
-		Physics.IgnoreCollision(transform.root.collider, newMolotov.collider);
+		Physics.IgnoreCollision(transform.root.collider, newBomb.collider);
 		animator.SetBool("molotovHeld",false);
 		CurrentWeapon = EmptyWeapon;
 		Throwing = false;
@@ -1634,12 +1634,12 @@ public class PlayerItems : MonoBehaviour
 	
 	void RealThrowBombSticky()
 	{
-		GameObject newMolotov = Instantiate(BombSticky,BombStickyHeld.transform.position,BombStickyHeld.transform.rotation) as GameObject;
+		GameObject newBomb = Instantiate(BombSticky,BombStickyHeld.transform.position,BombStickyHeld.transform.rotation) as GameObject;
 		BombStickyHeld.SetActive(false);
-		newMolotov.rigidbody.AddForce(1500 * Camera.mainCamera.transform.forward);
-		newMolotov.rigidbody.AddTorque(800 * transform.forward);
+		newBomb.rigidbody.AddForce(1500 * Camera.mainCamera.transform.forward);
+		newBomb.rigidbody.AddTorque(800 * transform.forward);
 		
-		Physics.IgnoreCollision(transform.root.collider, newMolotov.collider);
+		Physics.IgnoreCollision(transform.root.collider, newBomb.collider);
 		animator.SetBool("molotovHeld",false);
 		CurrentWeapon = EmptyWeapon;
 		Throwing = false;
