@@ -2601,7 +2601,7 @@ public class PlayerItems : MonoBehaviour
 			fsmSittingBool.Value = true;
 			Vector3 localPos = trn.InverseTransformPoint(transform.position);
 			float angle = Mathf.Atan2(localPos.x, localPos.z) * Mathf.Rad2Deg;
-			transform.position = new Vector3(trn.position.x, trn.position.y, trn.position.z);
+			transform.position = trn.position;
 			if(angle > -90f && angle < 90f)
 			{
 				pm.FsmVariables.GetFsmFloat("seatOffset").Value = 10f;
@@ -2610,7 +2610,7 @@ public class PlayerItems : MonoBehaviour
 			else
 			{
 				pm.FsmVariables.GetFsmFloat("seatOffset").Value = -10f;
-				transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y, transform.localPosition.z + -1);
+				transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y, transform.localPosition.z - 1);
 			}
 
 			mainRotator.enabled = false;
